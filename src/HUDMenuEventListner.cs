@@ -106,13 +106,12 @@ public class HUDMenuEventListner : MonoBehaviour
 
 		changecontrols ();
 		if (UserPrefs.currentLevel == 1)
-			panel1.SetActive (false);
+			StartCoroutine (Show_Tutorial_1 ());
 		btnFwdDrive.SetActive (false);
 		btnRwdDrive.SetActive (false);
 		leftSteerBtn.SetActive (false);
 		rightSteerBtn.SetActive (false);
-		// Every control and panel starts hidden and activateHUD reveals them, so the level 1 check
-		// above changes nothing.
+		// Every control and panel starts hidden and activateHUD reveals them.
 		panel1.SetActive (false);
 		panel2.SetActive (false);
 		panel3.SetActive (false);
@@ -169,18 +168,18 @@ public class HUDMenuEventListner : MonoBehaviour
 		{
 			// Update the time
 			time += Time.deltaTime;
-			timerLabel.text = string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), time % 60);
+			timerLabel.text = string.Format("{0:0} : {1:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60));
 		}
 
 		// Touch mode: each frame a held button shifts the value by 0.025, with no limit, so a held
 		// button keeps growing it.
 		if (UserPrefs.accelerometerFactor == 2)
 		{
-			if (isLeft) 
+			if (target.pressLeft) 
 			{
 				steerPressedTime -= factor;
 			} 
-			else if (isRight) 
+			else if (target.pressRight) 
 			{
 				steerPressedTime += factor;
 			}

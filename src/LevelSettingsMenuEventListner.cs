@@ -18,9 +18,8 @@ public class LevelSettingsMenuEventListner : MonoBehaviour
 	void Start () 
 	{
 		SetSoundButtonState();
+		SetMusicButtonState();
 		InitializeControls ();
-		// Music button state is never set on start, so its sprite keeps its scene default until
-		// toggled.
 		ChangeRes ();
 	}
 
