@@ -18,6 +18,7 @@ public static class Program
 	private static void RunSettings()
 	{
 		Console.WriteLine("== Settings");
+		// A saved game with 120 coins.
 		UserPrefs.totalCoins = 120;
 		var menu = Scenes.Settings();
 		Engine.Frame(0.25f);
@@ -73,6 +74,7 @@ public static class Program
 		Console.WriteLine("  free coins: " + State());
 		menu.Back();
 		Console.WriteLine("  back: menu " + Menu());
+		// The main menu's play button.
 		SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
 		menu.LeftPanel();
 		Engine.Frame(0.25f);
@@ -114,7 +116,7 @@ public static class Program
 		Show(hud, "tutorial 4");
 		hud.target.body.transform.position = new Vector3(40, 3, 0);
 		hud.onPressRespawn(true);
-		Show(hud, "respawn");
+		Show(hud, "moved to (40, 3, 0), respawn");
 		hud.Show_Tutorial_5();
 		hud.HideTutorial();
 		Show(hud, "tutorial 5, hidden");
