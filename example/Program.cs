@@ -140,7 +140,7 @@ public static class Program
 		hud.onClickPauseButton();
 		Show(hud, "pause");
 		UnityEngine.Object.Destroy(hud.gameObject);
-		Console.WriteLine("  left the level: music volume " + GameObject.Find("SoundManager").GetComponent<AudioSource>().volume);
+		Console.WriteLine("  left the level: music volume " + SingeltonBase<GameManager>.Instance.Music.volume);
 	}
 
 	private static void Tap(string level)
@@ -154,13 +154,19 @@ public static class Program
 		return SingeltonBase<GameManager>.Instance.GetCurrentGameState().ToString();
 	}
 
-	private static string Menu()
+	/// <summary>
+	/// The name of the menu that MenuManager shows.
+	/// </summary>
+	public static string Menu()
 	{
 		var menus = SingeltonBase<MenuManager>.Instance;
 		return menus.menus[menus.currentMenu].name;
 	}
 
-	private static string Sprite(GameObject button)
+	/// <summary>
+	/// The sprite of a button, which NGUI keeps on a child.
+	/// </summary>
+	public static string Sprite(GameObject button)
 	{
 		return button.GetComponentInChildren<UISprite>().spriteName;
 	}
@@ -169,7 +175,7 @@ public static class Program
 	{
 		var game = SingeltonBase<GameManager>.Instance;
 		Console.WriteLine("  {0}: {1} (click muted {2}), {3} (music muted {4}), controls {5} {6} {7}, quality {8} {9} {10}, coins {11}",
-			step, Sprite(menu.soundBtn), game.clickSound.mute, Sprite(menu.musicBtn), GameObject.Find("SoundManager").GetComponent<AudioSource>().mute,
+			step, Sprite(menu.soundBtn), game.clickSound.mute, Sprite(menu.musicBtn), game.Music.mute,
 			Sprite(menu.steerControl), Sprite(menu.tiltControl), Sprite(menu.touchControl), Sprite(menu.high), Sprite(menu.med), Sprite(menu.low), menu.coinsLabel.text);
 	}
 

@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour
 	/// <summary>
 	/// The music is the AudioSource of the "SoundManager" object.
 	/// </summary>
-	private AudioSource Music
+	public AudioSource Music
 	{
 		get { return GameObject.Find("SoundManager").GetComponent<AudioSource>(); }
 	}

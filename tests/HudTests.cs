@@ -36,7 +36,7 @@ public class HudTests
 	public void LevelStartLogsHidesTheControlsAndRunsTheIntroInScaledTime()
 	{
 		Assert.Contains("progression Start LevelStart Episode1 Level2", Play.Log(() => Engine.Frame(0.25f)));
-		Assert.Equal(0.5f, Play.Music.volume);
+		Assert.Equal(0.5f, Play.Game.Music.volume);
 		Assert.False(hud.respawnBtn.activeSelf || hud.btnFwdDrive.activeSelf || hud.leftSteerBtn.activeSelf || hud.panel1.activeSelf);
 		Scenes.Run(3.25f);
 		Assert.False(hud.StartAudio.isPlaying);
@@ -53,7 +53,7 @@ public class HudTests
 		Scenes.Run(0.25f);
 		Assert.True(hud.btnFwdDrive.activeSelf && hud.btnRwdDrive.activeSelf && hud.leftSteerBtn.activeSelf && hud.panel3.activeSelf);
 		Object.Destroy(hud.gameObject);
-		Assert.Equal(1f, Play.Music.volume);
+		Assert.Equal(1f, Play.Game.Music.volume);
 	}
 
 	[Fact]

@@ -19,12 +19,6 @@ public class LevelSelectionTests
 		return GameObject.Find(level.ToString()).GetComponent<LevelSelectionMenuListnerNew>();
 	}
 
-	private static string CurrentMenu()
-	{
-		var menus = SingeltonBase<MenuManager>.Instance;
-		return menus.menus[menus.currentMenu].name;
-	}
-
 	[Theory]
 	[InlineData(3, "Fill star", "Fill star", "Fill star")]
 	[InlineData(2, "Fill star", "Fill star", "Empty star")]
@@ -52,13 +46,13 @@ public class LevelSelectionTests
 		Assert.Equal(GameManager.GameState.LOCKEDLEVELUNLOCK, Play.Game.GetCurrentGameState());
 		Button(11).gameObject.SendMessage("OnClick");
 		Assert.Equal(GameManager.GameState.LEVELNOTUNLOCKED, Play.Game.GetCurrentGameState());
-		Assert.Equal("LevelSelection", CurrentMenu());
+		Assert.Equal("LevelSelection", Program.Menu());
 		Play.Game.clickSound.Pause();
 		Assert.Contains("LevelSelectionMenu:Level9:Selected", Play.Log(() => Button(9).gameObject.SendMessage("OnClick")));
 		Assert.Equal(9, UserPrefs.currentLevel);
 		Assert.Equal(9, UserPrefs.lastPlayedLevel[0]);
 		Assert.True(Play.Game.clickSound.isPlaying);
-		Assert.Equal("Level", CurrentMenu());
+		Assert.Equal("Level", Program.Menu());
 	}
 
 	[Fact]
@@ -94,7 +88,7 @@ public class LevelSelectionTests
 	public void BackShopUnlockAllAndFreeCoins()
 	{
 		menu.Back();
-		Assert.Equal("MainMenu", CurrentMenu());
+		Assert.Equal("MainMenu", Program.Menu());
 		Assert.True(Play.Game.clickSound.isPlaying);
 		menu.Shop();
 		Assert.Equal(GameManager.GameState.STORE, Play.Game.GetCurrentGameState());

@@ -52,9 +52,4 @@ public static class Play
 	{
 		get { return SingeltonBase<GameManager>.Instance; }
 	}
-
-	public static AudioSource Music
-	{
-		get { return GameObject.Find("SoundManager").GetComponent<AudioSource>(); }
-	}
 }

@@ -12,19 +12,14 @@ public class SettingsTests
 		Engine.Frame(0.25f);
 	}
 
-	private static string Sprite(GameObject button)
-	{
-		return button.GetComponentInChildren<UISprite>().spriteName;
-	}
-
 	private string[] Controls()
 	{
-		return new[] { Sprite(menu.steerControl), Sprite(menu.tiltControl), Sprite(menu.touchControl) };
+		return new[] { Program.Sprite(menu.steerControl), Program.Sprite(menu.tiltControl), Program.Sprite(menu.touchControl) };
 	}
 
 	private string[] Quality()
 	{
-		return new[] { Sprite(menu.high), Sprite(menu.med), Sprite(menu.low) };
+		return new[] { Program.Sprite(menu.high), Program.Sprite(menu.med), Program.Sprite(menu.low) };
 	}
 
 	[Fact]
@@ -36,9 +31,9 @@ public class SettingsTests
 		UserPrefs.totalCoins = 30;
 		menu = Scenes.Settings();
 		Engine.Frame(0.25f);
-		Assert.Equal("Sound off", Sprite(menu.soundBtn));
-		Assert.Equal("Music off", Sprite(menu.musicBtn));
-		Assert.True(Play.Game.clickSound.mute && Play.Music.mute);
+		Assert.Equal("Sound off", Program.Sprite(menu.soundBtn));
+		Assert.Equal("Music off", Program.Sprite(menu.musicBtn));
+		Assert.True(Play.Game.clickSound.mute && Play.Game.Music.mute);
 		Assert.Equal(new[] { "steering", "tilt-p", "touch" }, Controls());
 		Assert.Equal(new[] { "high-off", "medium-off", "low-on" }, Quality());
 		Assert.Equal("30", menu.coinsLabel.text);
@@ -63,16 +58,16 @@ public class SettingsTests
 	{
 		menu.ToggleSound();
 		Assert.True(Play.Game.clickSound.mute && menu.soundBtn.GetComponent<UIPlaySound>().enabled);
-		Assert.Equal("Sound off", Sprite(menu.soundBtn));
+		Assert.Equal("Sound off", Program.Sprite(menu.soundBtn));
 		Assert.Equal(0, PlayerPrefs.GetInt("isSound", 1));
 		menu.ToggleMusic();
-		Assert.True(Play.Music.mute && menu.musicBtn.GetComponent<UIPlaySound>().enabled);
-		Assert.Equal("Music off", Sprite(menu.musicBtn));
+		Assert.True(Play.Game.Music.mute && menu.musicBtn.GetComponent<UIPlaySound>().enabled);
+		Assert.Equal("Music off", Program.Sprite(menu.musicBtn));
 		Assert.Equal(0, PlayerPrefs.GetInt("isMusic", 1));
 		menu.ToggleSound();
 		menu.ToggleMusic();
-		Assert.False(Play.Game.clickSound.mute || Play.Music.mute || menu.soundBtn.GetComponent<UIPlaySound>().enabled || menu.musicBtn.GetComponent<UIPlaySound>().enabled);
-		Assert.Equal(new[] { "Sound on", "Music on" }, new[] { Sprite(menu.soundBtn), Sprite(menu.musicBtn) });
+		Assert.False(Play.Game.clickSound.mute || Play.Game.Music.mute || menu.soundBtn.GetComponent<UIPlaySound>().enabled || menu.musicBtn.GetComponent<UIPlaySound>().enabled);
+		Assert.Equal(new[] { "Sound on", "Music on" }, new[] { Program.Sprite(menu.soundBtn), Program.Sprite(menu.musicBtn) });
 		Assert.Equal(1, PlayerPrefs.GetInt("isSound", 0) & PlayerPrefs.GetInt("isMusic", 0));
 	}
 
