@@ -134,11 +134,9 @@ public class HUDMenuEventListner : MonoBehaviour
 		TR.enabled = true;
 		yield return new WaitForSeconds (4);
 
-		// This also shows the steer buttons in tilt and steer modes, overriding changecontrols.
 		btnFwdDrive.SetActive (true);
 		btnRwdDrive.SetActive (true);
-		leftSteerBtn.SetActive (true);
-		rightSteerBtn.SetActive (true);
+		changecontrols ();
 		panel1.SetActive (true);
 		panel2.SetActive (true);
 		panel3.SetActive (true);
@@ -459,9 +457,9 @@ public class HUDMenuEventListner : MonoBehaviour
 	{
 		showingTutorial = true;
 		target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Pause();
+		ShowInstructions(2);
 		btnFwdDrive.SetActive (false);
 		btnRwdDrive.SetActive (true);
-		ShowInstructions(2);
 	}
 
 	public void Show_Tutorial_3()
@@ -470,9 +468,9 @@ public class HUDMenuEventListner : MonoBehaviour
 		btnFwdDrive.SetActive (false);
 		btnRwdDrive.SetActive (false);
 		target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Pause();
+		ShowInstructions(3);
 		leftSteerBtn.SetActive (true);
 		rightSteerBtn.SetActive (true);
-		ShowInstructions(3);
 	}
 
 	public void Show_Tutorial_4()

@@ -170,11 +170,12 @@ public class HudTests
 		Assert.False(hud.Tutorials[0].activeSelf || HUDMenuEventListner.showingTutorial);
 
 		hud.Show_Tutorial_2();
-		Assert.True(hud.instructions[1].activeSelf && Time.timeScale == 0);
+		Assert.True(hud.instructions[1].activeSelf && hud.btnRwdDrive.activeSelf && Time.timeScale == 0);
 		hud.onPressBrake();
 		Assert.False(hud.instructions[1].activeSelf);
 		Assert.Equal(1, Time.timeScale);
 		hud.Show_Tutorial_3();
+		Assert.True(hud.instructions[2].activeSelf && hud.leftSteerBtn.activeSelf && hud.rightSteerBtn.activeSelf);
 		hud.onPressTurnRight();
 		Assert.False(hud.instructions[2].activeSelf);
 		hud.Show_Tutorial_4();
