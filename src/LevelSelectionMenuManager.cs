@@ -36,11 +36,10 @@ public class LevelSelectionMenuManager : MonoBehaviour
 
 		// Opens the page that holds the highest unlocked level. Example: with 8 per page, level 9
 		// gives (9-1)/8 = 1, the second page.
-		int number = (UserPrefs.unlockLevelsArrays[0]-1) / levelsPerPanel;
-		currentPanel = number;
+		currentPanel = (UserPrefs.unlockLevelsArrays[0]-1) / levelsPerPanel;
 		for(int i=0;i<panels.Length;i++)
 		{
-			if(i == number)
+			if(i == currentPanel)
 			{
 				panels[i].SetActive(true);
 			}
@@ -50,30 +49,25 @@ public class LevelSelectionMenuManager : MonoBehaviour
 			}
 		}
 
-		Vector3 position;
-		int lastestLevel = UserPrefs.lastPlayedLevel[UserPrefs.currentEpisode-1] ;
+		int lastPlayedLevel = UserPrefs.lastPlayedLevel[UserPrefs.currentEpisode-1] ;
 
 		// Scroll offset bands for the last played level; 15 and above leave the scroll position as
 		// it is.
-		if (lastestLevel < 6)
+		if (lastPlayedLevel < 6)
 		{
-			position = new Vector3(-5f,0,0);
-			dragPanel.MoveRelative(position);
+			dragPanel.MoveRelative(new Vector3(-5f,0,0));
 		}
-		else if (lastestLevel < 10)
+		else if (lastPlayedLevel < 10)
 		{
-			position = new Vector3(-950,0,0);
-			dragPanel.MoveRelative(position);
+			dragPanel.MoveRelative(new Vector3(-950,0,0));
 		}
-		else if (lastestLevel < 12)
+		else if (lastPlayedLevel < 12)
 		{
-			position = new Vector3(-1510,0,0);
-			dragPanel.MoveRelative(position);
+			dragPanel.MoveRelative(new Vector3(-1510,0,0));
 		}
-		else if (lastestLevel <15)
+		else if (lastPlayedLevel <15)
 		{
-			position = new Vector3(-2300,0,0);
-			dragPanel.MoveRelative(position);
+			dragPanel.MoveRelative(new Vector3(-2300,0,0));
 		}
 	}
 
@@ -104,18 +98,18 @@ public class LevelSelectionMenuManager : MonoBehaviour
 		panels[currentPanel].SetActive(false);
 		// Paging wraps at both ends. The new panel is reset to the origin and then slides in from
 		// ±700.
-		currentPanel = currentPanel == 0 ? currentPanel = panels.Length - 1 : currentPanel - 1;
+		currentPanel = currentPanel == 0 ? panels.Length - 1 : currentPanel - 1;
 		panels[currentPanel].SetActive(true);
-		panels[currentPanel].transform.localPosition = new Vector3(0f,0f,0f);
+		panels[currentPanel].transform.localPosition = Vector3.zero;
 		iTween.MoveFrom(panels[currentPanel],iTween.Hash("x", -700,"time",1.3f,"isLocal", true,"easeType", iTween.EaseType.easeOutCubic));
 	}
 
 	public void RightPanel()
 	{
 		panels[currentPanel].SetActive(false);
-		currentPanel = currentPanel == panels.Length-1 ? currentPanel = 0 : currentPanel + 1;
+		currentPanel = currentPanel == panels.Length-1 ? 0 : currentPanel + 1;
 		panels[currentPanel].SetActive(true);
-		panels[currentPanel].transform.localPosition = new Vector3(0f,0f,0f);
+		panels[currentPanel].transform.localPosition = Vector3.zero;
 		iTween.MoveFrom(panels[currentPanel],iTween.Hash("x", 700,"time",1.3f,"isLocal", true,"easeType", iTween.EaseType.easeOutCubic));
 	}
 }
