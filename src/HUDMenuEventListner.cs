@@ -42,7 +42,7 @@ public class HUDMenuEventListner : MonoBehaviour
 	public void OnEnable()
 	{
 		// Register this HUD layer to the GameManager
-		SingeltonBase<GameManager>.Instance.gameplayScript.HUD = GetComponent<HUDMenuEventListner>();
+		SingeltonBase<GameManager>.Instance.gameplayScript.HUD = this;
 		// Run on both enable and disable so the steer buttons follow the control mode chosen in
 		// settings.
 		changecontrols ();
@@ -187,9 +187,9 @@ public class HUDMenuEventListner : MonoBehaviour
 		{
 			// Tilt mode: a dead zone of x within ±0.2; outside it the value is x * 1.5, so x = 0.3
 			// gives 0.45.
-			if (UnityEngine.Input.acceleration.x *2  < -0.4f || UnityEngine.Input.acceleration.x *2  > 0.4f)
+			if (Input.acceleration.x *2  < -0.4f || Input.acceleration.x *2  > 0.4f)
 			{
-				steerPressedTime = UnityEngine.Input.acceleration.x * 1.5f;
+				steerPressedTime = Input.acceleration.x * 1.5f;
 			}
 			else
 			{
@@ -203,7 +203,7 @@ public class HUDMenuEventListner : MonoBehaviour
 		if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() != GameManager.GameState.GAMEPLAY)
 			return;
 		
-		target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Pause();
+		target.body.gameObject.GetComponent<AudioSource>().Pause();
 		// Default Behaviours
 		Time.timeScale = 0;
 		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSED);
@@ -229,7 +229,7 @@ public class HUDMenuEventListner : MonoBehaviour
 		// the engine sound.
 		if (showingTutorial && UserPrefs.currentLevel == 1) 
 		{
-			target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Play();
+			target.body.gameObject.GetComponent<AudioSource>().Play();
 
 			Tutorials [0].SetActive (false);
 			instructions[0].SetActive(false);
@@ -267,7 +267,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
 		if (showingTutorial && UserPrefs.currentLevel == 1) 
 		{
-			target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Play();
+			target.body.gameObject.GetComponent<AudioSource>().Play();
 
 			Tutorials [1].SetActive (false);
 			instructions[1].SetActive(false);
@@ -293,7 +293,7 @@ public class HUDMenuEventListner : MonoBehaviour
 		// Unlike throttle and brake, the steering tutorial is closed in any level, not just level
 		// 1.
 		if (showingTutorial) {
-			target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Play();
+			target.body.gameObject.GetComponent<AudioSource>().Play();
 			Time.timeScale = 1;
 			Tutorials [2].SetActive (false);
 			Tutorials [3].SetActive (false);
@@ -329,7 +329,7 @@ public class HUDMenuEventListner : MonoBehaviour
 		panel3.SetActive (true);
 
 		Time.timeScale = 1;
-		target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Play();
+		target.body.gameObject.GetComponent<AudioSource>().Play();
 	}
 
 	public void onReleaseTurnLeft()
@@ -343,7 +343,7 @@ public class HUDMenuEventListner : MonoBehaviour
 		if(BodyTrigger.finish == true)
 			return;
 		if (showingTutorial) {
-			target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Play();
+			target.body.gameObject.GetComponent<AudioSource>().Play();
 			Time.timeScale = 1;
 			Tutorials [2].SetActive (false);
 			Tutorials [3].SetActive (false);
@@ -373,7 +373,7 @@ public class HUDMenuEventListner : MonoBehaviour
 
 		// Closing this tutorial step takes a respawn press and then respawns straight away.
 		if (showingTutorial) {
-			target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Play();
+			target.body.gameObject.GetComponent<AudioSource>().Play();
 			Time.timeScale = 1;
 			Tutorials [4].SetActive (false);
 			instructions[3].SetActive(false);
@@ -384,7 +384,7 @@ public class HUDMenuEventListner : MonoBehaviour
 			showingTutorial = false;
 		}
 
-		target.gameObject.GetComponent<Motorcycle_Controller>().Respawn();
+		target.Respawn();
 	}
 		
 	#endregion
@@ -456,7 +456,7 @@ public class HUDMenuEventListner : MonoBehaviour
 	public void Show_Tutorial_2()
 	{
 		showingTutorial = true;
-		target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Pause();
+		target.body.gameObject.GetComponent<AudioSource>().Pause();
 		ShowInstructions(2);
 		btnFwdDrive.SetActive (false);
 		btnRwdDrive.SetActive (true);
@@ -467,7 +467,7 @@ public class HUDMenuEventListner : MonoBehaviour
 		showingTutorial = true;
 		btnFwdDrive.SetActive (false);
 		btnRwdDrive.SetActive (false);
-		target.GetComponent<Motorcycle_Controller>().body.gameObject.GetComponent<AudioSource>().Pause();
+		target.body.gameObject.GetComponent<AudioSource>().Pause();
 		ShowInstructions(3);
 		leftSteerBtn.SetActive (true);
 		rightSteerBtn.SetActive (true);
